@@ -912,7 +912,7 @@ void main()
 
             string fragmentShaderStr = string.Empty;
 
-            if(overlayType == OverlayType.Normal)
+            if(overlayType == OverlayType.Lighten)
             {
                 fragmentShaderStr=
             @"

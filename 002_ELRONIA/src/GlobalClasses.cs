@@ -171,7 +171,7 @@ namespace ELRONIA
 					{
 						try
 						{
-							string qs = "?v=f";
+							string qs = "&v=f";
 							System.Net.WebClient wc = new System.Net.WebClient();
 							wc.DownloadString("http://photoapp.example/aws/unregister_gcm.php?t=" + registrationId + qs);
 						}

@@ -9,11 +9,9 @@ using Android.Views;
 using Android.Widget;
 using Android.Util;
 using Android.Graphics;
-using Android.Provider;
 using Android.Media;
 using Android.Net;
 using Android.Gms.Common;
-using Android.Text.Method;
 using Android.Views.Animations;
 using Android.Content.PM;
 using AndroidHUD;
@@ -26,25 +24,6 @@ using SimpleCropImage;
 
 namespace ELRONIA
 {
-	public enum NornelioState
-	{
-		TakeFirstPhoto,
-		TakeSecondPhoto,
-		FiltersFrameText,
-		Filters,
-		Frames,
-		Mirror,
-		Overlay,
-		HSL
-	}
-
-	public enum CameraMode
-	{
-		Normal = 1,
-		Mirror = 2,
-		Overlay = 0
-	}
-
 	[Activity (Label = "NORNELIO", ScreenOrientation = ScreenOrientation.Portrait)]
 	public class MainNornelioActivity : Activity, ViewTreeObserver.IOnGlobalLayoutListener, IXoneListener, IXamarinInterstitialListener, IXamarinBannerListener
 	{

@@ -230,7 +230,7 @@ namespace ELRONIA
 			
 			public const int btn_crop_pressed = 2130837509;
 			
-			public const int button_selector = 2130837510;
+			public const int btn_normal = 2130837510;
 			
 			public const int camera_crop_height = 2130837511;
 			
@@ -240,7 +240,7 @@ namespace ELRONIA
 			
 			public const int camera_title = 2130837514;
 			
-			public const int close = 2130837515;
+			public const int CancelButton = 2130837515;
 			
 			public const int common_full_open_on_phone = 2130837516;
 			
@@ -364,11 +364,11 @@ namespace ELRONIA
 			
 			public const int filters_button = 2130837576;
 			
-			public const int flash = 2130837577;
+			public const int FlashOffButton = 2130837577;
 			
 			public const int flash_btn = 2130837578;
 			
-			public const int flash_selected = 2130837579;
+			public const int FlashOnButton = 2130837579;
 			
 			public const int frame_01 = 2130837580;
 			
@@ -472,7 +472,7 @@ namespace ELRONIA
 			
 			public const int overlay_title = 2130837630;
 			
-			public const int pressed_background_button = 2130837631;
+			public const int btn_pressed = 2130837631;
 			
 			public const int roundedbg = 2130837632;
 			
@@ -518,15 +518,15 @@ namespace ELRONIA
 			
 			public const int adjust_width = 2131492865;
 			
-			public const int album = 2131492956;
+			public const int albumButton = 2131492956;
 			
-			public const int arrowDown = 2131492979;
+			public const int textViewArrowDown = 2131492979;
 			
-			public const int arrowUp = 2131492977;
+			public const int textViewArrowUp = 2131492977;
 			
-			public const int back = 2131492953;
+			public const int backButton = 2131492953;
 			
-			public const int bottomNav = 2131492961;
+			public const int bottomNavView = 2131492961;
 			
 			public const int cameraButton = 2131492963;
 			
@@ -538,139 +538,139 @@ namespace ELRONIA
 			
 			public const int emptySquareView = 2131492959;
 			
-			public const int enter_adswatermark = 2131492876;
+			public const int unlockAllButton = 2131492876;
 			
 			public const int enter_background = 2131492873;
 			
-			public const int enter_button = 2131492878;
+			public const int openCameraButton = 2131492878;
 			
-			public const int enter_help = 2131492875;
+			public const int emailButton = 2131492875;
 			
-			public const int enter_instagram = 2131492874;
+			public const int instagramButton = 2131492874;
 			
-			public const int enter_puglife = 2131492879;
+			public const int playstoreButton = 2131492879;
 			
-			public const int enter_restore = 2131492877;
+			public const int restoreButton = 2131492877;
 			
-			public const int filter_01 = 2131492886;
+			public const int imageViewEmboss = 2131492886;
 			
-			public const int filter_02 = 2131492887;
+			public const int imageViewDream = 2131492887;
 			
-			public const int filter_03 = 2131492888;
+			public const int imageViewSketch = 2131492888;
 			
-			public const int filter_04 = 2131492889;
+			public const int imageViewMash = 2131492889;
 			
-			public const int filter_05 = 2131492890;
+			public const int imageViewFilter1 = 2131492890;
 			
-			public const int filter_06 = 2131492891;
+			public const int imageViewFilter2 = 2131492891;
 			
-			public const int filter_07 = 2131492892;
+			public const int imageViewFilter3 = 2131492892;
 			
-			public const int filter_08 = 2131492893;
+			public const int imageViewFilter4 = 2131492893;
 			
-			public const int filter_09 = 2131492894;
+			public const int imageViewFilter5 = 2131492894;
 			
-			public const int filter_10 = 2131492895;
+			public const int imageViewFilter6 = 2131492895;
 			
-			public const int filter_11 = 2131492896;
+			public const int imageViewFilter7 = 2131492896;
 			
-			public const int filter_12 = 2131492897;
+			public const int imageViewFilter8 = 2131492897;
 			
-			public const int filter_13 = 2131492898;
+			public const int imageViewFilter9 = 2131492898;
 			
-			public const int filter_14 = 2131492899;
+			public const int imageViewFilter10 = 2131492899;
 			
-			public const int filter_15 = 2131492900;
+			public const int imageViewFilter11 = 2131492900;
 			
-			public const int filter_16 = 2131492901;
+			public const int imageViewFilter12 = 2131492901;
 			
-			public const int filter_17 = 2131492902;
+			public const int imageViewFilter13 = 2131492902;
 			
-			public const int filter_18 = 2131492903;
+			public const int imageViewFilter14 = 2131492903;
 			
-			public const int filter_19 = 2131492904;
+			public const int imageViewFilter15 = 2131492904;
 			
-			public const int filter_20 = 2131492905;
+			public const int imageViewFilter16 = 2131492905;
 			
-			public const int filter_21 = 2131492906;
+			public const int imageViewFilter17 = 2131492906;
 			
-			public const int filter_22 = 2131492907;
+			public const int imageViewFilter18 = 2131492907;
 			
-			public const int filter_23 = 2131492908;
+			public const int imageViewTexture1 = 2131492908;
 			
-			public const int filter_24 = 2131492909;
+			public const int imageViewTexture2 = 2131492909;
 			
-			public const int filter_25 = 2131492910;
+			public const int imageViewTexture3 = 2131492910;
 			
-			public const int filter_26 = 2131492911;
+			public const int imageViewTexture4 = 2131492911;
 			
-			public const int filter_27 = 2131492912;
+			public const int imageViewTexture5 = 2131492912;
 			
-			public const int filtersButton = 2131492915;
+			public const int button_filters = 2131492915;
 			
-			public const int flash = 2131492954;
+			public const int flashButton = 2131492954;
 			
-			public const int frameLayout = 2131492958;
+			public const int cameraFrameLayout = 2131492958;
 			
 			public const int frameLayoutViewGroup = 2131492985;
 			
-			public const int frame_01 = 2131492917;
+			public const int imageViewFrame1 = 2131492917;
 			
-			public const int frame_02 = 2131492918;
+			public const int imageViewFrame2 = 2131492918;
 			
-			public const int frame_03 = 2131492919;
+			public const int imageViewFrame3 = 2131492919;
 			
-			public const int frame_04 = 2131492920;
+			public const int imageViewFrame4 = 2131492920;
 			
-			public const int frame_05 = 2131492921;
+			public const int imageViewFrame5 = 2131492921;
 			
-			public const int frame_06 = 2131492922;
+			public const int imageViewFrame6 = 2131492922;
 			
-			public const int frame_07 = 2131492923;
+			public const int imageViewFrame7 = 2131492923;
 			
-			public const int frame_08 = 2131492924;
+			public const int imageViewFrame8 = 2131492924;
 			
-			public const int frame_09 = 2131492925;
+			public const int imageViewFrame9 = 2131492925;
 			
-			public const int frame_10 = 2131492926;
+			public const int imageViewFrame10 = 2131492926;
 			
-			public const int frame_11 = 2131492927;
+			public const int imageViewFrame11 = 2131492927;
 			
-			public const int frame_12 = 2131492928;
+			public const int imageViewFrame12 = 2131492928;
 			
-			public const int frame_13 = 2131492929;
+			public const int imageViewFrame13 = 2131492929;
 			
-			public const int frame_14 = 2131492930;
+			public const int imageViewFrame14 = 2131492930;
 			
-			public const int frame_15 = 2131492931;
+			public const int imageViewFrame15 = 2131492931;
 			
-			public const int frame_16 = 2131492932;
+			public const int imageViewFrame16 = 2131492932;
 			
-			public const int frame_17 = 2131492933;
+			public const int imageViewFrame17 = 2131492933;
 			
-			public const int frame_18 = 2131492934;
+			public const int imageViewFrame18 = 2131492934;
 			
-			public const int frame_19 = 2131492935;
+			public const int imageViewFrame19 = 2131492935;
 			
-			public const int frame_20 = 2131492936;
+			public const int imageViewFrame20 = 2131492936;
 			
-			public const int frame_21 = 2131492937;
+			public const int imageViewFrame21 = 2131492937;
 			
-			public const int frame_22 = 2131492938;
+			public const int imageViewFrame22 = 2131492938;
 			
-			public const int frame_23 = 2131492939;
+			public const int imageViewFrame23 = 2131492939;
 			
-			public const int frame_24 = 2131492940;
+			public const int imageViewFrame24 = 2131492940;
 			
-			public const int framesButton = 2131492916;
+			public const int button_frames = 2131492916;
 			
-			public const int hslButton = 2131492914;
+			public const int button_hsl = 2131492914;
 			
 			public const int image = 2131492868;
 			
-			public const int imgSeek1Max = 2131492883;
+			public const int imageViewGreen = 2131492883;
 			
-			public const int imgSeek1Min = 2131492882;
+			public const int imageViewRed = 2131492882;
 			
 			public const int imgSeek2Max = 2131492942;
 			
@@ -696,31 +696,33 @@ namespace ELRONIA
 			
 			public const int mirrorButton = 2131492964;
 			
-			public const int mirror_1 = 2131492966;
+			public const int mirrorOffsetBar = 2131492990;
 			
-			public const int mirror_2 = 2131492967;
+			public const int mirror1Button = 2131492966;
 			
-			public const int mirror_3 = 2131492968;
+			public const int mirror2Button = 2131492967;
 			
-			public const int mirror_4 = 2131492969;
+			public const int mirror3Button = 2131492968;
+			
+			public const int mirror4Button = 2131492969;
 			
 			public const int navBar = 2131492913;
 			
 			public const int none = 2131492866;
 			
-			public const int overlapView = 2131492960;
+			public const int overlapBarView = 2131492960;
 			
-			public const int overlay1 = 2131492970;
+			public const int imageViewOverlay1 = 2131492970;
 			
-			public const int overlay2 = 2131492971;
+			public const int imageViewOverlay2 = 2131492971;
 			
-			public const int overlay3 = 2131492972;
+			public const int imageViewOverlay3 = 2131492972;
 			
-			public const int overlay4 = 2131492973;
+			public const int imageViewOverlay4 = 2131492973;
 			
-			public const int overlay5 = 2131492974;
+			public const int imageViewOverlay5 = 2131492974;
 			
-			public const int overlay6 = 2131492975;
+			public const int imageViewOverlay6 = 2131492975;
 			
 			public const int overlayButton = 2131492962;
 			
@@ -736,29 +738,29 @@ namespace ELRONIA
 			
 			public const int save = 2131492872;
 			
-			public const int scrollView = 2131492881;
+			public const int hsvFilters = 2131492881;
 			
-			public const int seekBar1 = 2131492884;
+			public const int seekBarHue = 2131492884;
 			
-			public const int seekBar2 = 2131492943;
+			public const int seekBarSaturation = 2131492943;
 			
-			public const int seekBar3 = 2131492946;
+			public const int seekBarLightness = 2131492946;
 			
-			public const int seekLayout = 2131492880;
+			public const int layoutSeekBar = 2131492880;
 			
-			public const int switch_camera = 2131492955;
+			public const int switchCameraButton = 2131492955;
 			
 			public const int textView = 2131492978;
 			
 			public const int textViewStatus = 2131492948;
 			
-			public const int tick = 2131492957;
+			public const int tickButton = 2131492957;
 			
-			public const int title_row = 2131492980;
+			public const int titleRow = 2131492980;
 			
-			public const int topNav = 2131492952;
+			public const int topNavView = 2131492952;
 			
-			public const int unlockall_body = 2131492984;
+			public const int unlockallBody = 2131492984;
 			
 			public const int unlockall_button = 2131492983;
 			
@@ -801,13 +803,13 @@ namespace ELRONIA
 			
 			public const int EnterScreenLayout = 2130903042;
 			
-			public const int FiltersBarLayout = 2130903043;
+			public const int FiltersBarView = 2130903043;
 			
-			public const int FiltersTextFramesBarLayout = 2130903044;
+			public const int FiltersTextFramesBarView = 2130903044;
 			
-			public const int FramesBarLayout = 2130903045;
+			public const int FramesBarView = 2130903045;
 			
-			public const int HSLBarLayout = 2130903046;
+			public const int HSLBarView = 2130903046;
 			
 			public const int loading = 2130903047;
 			
@@ -819,11 +821,11 @@ namespace ELRONIA
 			
 			public const int MainNornelioLayout = 2130903051;
 			
-			public const int MirrorBarLayout = 2130903052;
+			public const int MirrorBarView = 2130903052;
 			
-			public const int OverlayBarLayout = 2130903053;
+			public const int OverlayFilterBarView = 2130903053;
 			
-			public const int PopoverLayout = 2130903054;
+			public const int PopoverText = 2130903054;
 			
 			public const int TopNavLayout = 2130903055;
 			

@@ -9,7 +9,7 @@ namespace Java.Interop {
         public static void RegisterPackages ()
         {
             string[] packages = new string[] {
-                "eu/janmuller/android/simplecropimage",
+                "eu/elvetra/android/simplecropimage",
             };
             TypeManager.RegisterPackages (
                     packages,
@@ -30,16 +30,16 @@ namespace Java.Interop {
         {
             if (package_eu_janmuller_android_simplecropimage_mappings == null) {
                 package_eu_janmuller_android_simplecropimage_mappings = new string[] {
-                    "eu/janmuller/android/simplecropimage/BitmapManager:SimpleCropImage.BitmapManager",
-                    "eu/janmuller/android/simplecropimage/BitmapManager$State:SimpleCropImage.BitmapManager/State",
-                    "eu/janmuller/android/simplecropimage/BitmapManager$ThreadSet:SimpleCropImage.BitmapManager/ThreadSet",
-                    "eu/janmuller/android/simplecropimage/BitmapManager$ThreadStatus:SimpleCropImage.BitmapManager/ThreadStatus",
-                    "eu/janmuller/android/simplecropimage/CropImage:SimpleCropImage.CropImage",
-                    "eu/janmuller/android/simplecropimage/MonitoredActivity:SimpleCropImage.MonitoredActivity",
-                    "eu/janmuller/android/simplecropimage/MonitoredActivity$LifeCycleAdapter:SimpleCropImage.MonitoredActivity/LifeCycleAdapter",
-                    "eu/janmuller/android/simplecropimage/RotateBitmap:SimpleCropImage.RotateBitmap",
-                    "eu/janmuller/android/simplecropimage/Util:SimpleCropImage.Util",
-                    "eu/janmuller/android/simplecropimage/Util$BackgroundJob:SimpleCropImage.Util/BackgroundJob",
+                    "eu/elvetra/android/simplecropimage/BitmapManager:SimpleCropImage.BitmapManager",
+                    "eu/elvetra/android/simplecropimage/BitmapManager$State:SimpleCropImage.BitmapManager/State",
+                    "eu/elvetra/android/simplecropimage/BitmapManager$ThreadSet:SimpleCropImage.BitmapManager/ThreadSet",
+                    "eu/elvetra/android/simplecropimage/BitmapManager$ThreadStatus:SimpleCropImage.BitmapManager/ThreadStatus",
+                    "eu/elvetra/android/simplecropimage/CropImage:SimpleCropImage.CropImage",
+                    "eu/elvetra/android/simplecropimage/MonitoredActivity:SimpleCropImage.MonitoredActivity",
+                    "eu/elvetra/android/simplecropimage/MonitoredActivity$LifeCycleAdapter:SimpleCropImage.MonitoredActivity/LifeCycleAdapter",
+                    "eu/elvetra/android/simplecropimage/RotateBitmap:SimpleCropImage.RotateBitmap",
+                    "eu/elvetra/android/simplecropimage/Util:SimpleCropImage.Util",
+                    "eu/elvetra/android/simplecropimage/Util$BackgroundJob:SimpleCropImage.Util/BackgroundJob",
                 };
             }
             return Lookup (package_eu_janmuller_android_simplecropimage_mappings, klass);

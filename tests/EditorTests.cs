@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using SkiaSharp;
 using Xamarin.InAppBilling;
 using Xunit;
@@ -34,6 +35,9 @@ public class EditorTests : AppHarness
 	{
 		Boot ();
 		Run ("lens " + lens, "tap openCameraButton");
+		// The activity adds its surface 200 ms after it opens; wait, as a user does, for the preview.
+		for (int i = 0; i < 50 && !Run ("screen").Any (l => l.StartsWith ("frame: /")); i++)
+			Thread.Sleep (100);
 	}
 
 	/// <summary>The screen command's view lines and the GL surface's frame.</summary>
@@ -51,6 +55,13 @@ public class EditorTests : AppHarness
 	SKBitmap Saved ()
 	{
 		return SKBitmap.Decode (Directory.GetFiles (Path.Combine (Root, "sdcard", "Pictures")).Single ());
+	}
+
+	/// <summary>Saves with the tick, closes the ad that follows and returns the saved picture.</summary>
+	SKBitmap Save ()
+	{
+		Run ("tap tickButton", "dialog Close");
+		return Saved ();
 	}
 
 	static void Near (SKColor expected, SKColor actual, int tolerance = 8)
@@ -98,8 +109,8 @@ public class EditorTests : AppHarness
 	{
 		OpenEditor (Picture ("lens"));
 		// +90 degrees: red becomes chartreuse, blue becomes rose.
-		Run ("tap cameraButton", "tap button_hsl", "seek seekBarHue 27000", "tap tickButton", "tap tickButton");
-		var saved = Saved ();
+		Run ("tap cameraButton", "tap button_hsl", "seek seekBarHue 27000", "tap tickButton");
+		var saved = Save ();
 		Near (new SKColor (128, 255, 0), saved.GetPixel (160, 200));
 		Near (new SKColor (255, 0, 128), saved.GetPixel (320, 480));
 	}
@@ -114,16 +125,16 @@ public class EditorTests : AppHarness
 		Run ("tap imageViewFilter1");
 		Near (Grey, Screen ().Frame.GetPixel (320, 320));
 		// Filter5 multiplies: 100 * 128 / 255
-		Run ("tap imageViewFilter5", "tap tickButton", "tap tickButton");
-		Near (new SKColor (50, 50, 50), Saved ().GetPixel (320, 320));
+		Run ("tap imageViewFilter5", "tap tickButton");
+		Near (new SKColor (50, 50, 50), Save ().GetPixel (320, 320));
 	}
 
 	[Fact]
 	public void FrameIsDrawnOverThePicture ()
 	{
 		OpenEditor (Picture ("grey", Grey));
-		Run ("tap cameraButton", "tap button_frames", "tap imageViewFrame1", "tap tickButton", "tap tickButton");
-		var saved = Saved ();
+		Run ("tap cameraButton", "tap button_frames", "tap imageViewFrame1", "tap tickButton");
+		var saved = Save ();
 		Near (SKColors.White, saved.GetPixel (4, 320));
 		Near (SKColors.White, saved.GetPixel (320, 636));
 		Near (Grey, saved.GetPixel (320, 320));
@@ -133,8 +144,8 @@ public class EditorTests : AppHarness
 	public void HorizontalMirrorSavesALeftRightSymmetricPicture ()
 	{
 		OpenEditor (Picture ("lens"));
-		Run ("tap mirrorButton", "tap cameraButton", "tap tickButton", "tap tickButton");
-		var saved = Saved ();
+		Run ("tap mirrorButton", "tap cameraButton", "tap tickButton");
+		var saved = Save ();
 		// Offset 0.25: each half shows the middle half of the photo, red then green.
 		Near (SKColors.Red, saved.GetPixel (60, 200));
 		Near (SKColors.Lime, saved.GetPixel (260, 200));
@@ -148,8 +159,8 @@ public class EditorTests : AppHarness
 	{
 		OpenEditor (Picture ("lens"));
 		Run ("tap overlayButton", "tap cameraButton", "lens " + Picture ("grey", Grey), "tap cameraButton",
-			"tap imageViewOverlay2", "tap tickButton", "tap tickButton");
-		AssertQuadrants (Saved (), new SKColor (100, 0, 0), new SKColor (0, 100, 0), new SKColor (0, 0, 100));
+			"tap imageViewOverlay2", "tap tickButton");
+		AssertQuadrants (Save (), new SKColor (100, 0, 0), new SKColor (0, 100, 0), new SKColor (0, 0, 100));
 	}
 
 	[Fact]

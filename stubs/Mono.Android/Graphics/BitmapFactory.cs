@@ -30,7 +30,7 @@ namespace Android.Graphics
 				return null;
 			using (var copy = new MemoryStream ()) {
 				stream.CopyTo (copy);
-				return Decode (SKData.CreateCopy (copy.ToArray ()), null);
+				return Decode (SKData.CreateCopy (copy.GetBuffer (), (ulong) copy.Length), null);
 			}
 		}
 

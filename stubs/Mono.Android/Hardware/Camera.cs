@@ -103,6 +103,16 @@ namespace Android.Hardware
 				throw new InvalidOperationException ("Unknown camera ID");
 		}
 
+		/// <summary>A new device: no camera is open and the lens sees black.</summary>
+		internal static void Reset ()
+		{
+			lock (gate) {
+				lens = Bitmap.CreateBitmap (1280, 960, Bitmap.Config.Rgb565);
+				sensor [0] = sensor [1] = null;
+				open [0] = open [1] = null;
+			}
+		}
+
 		/// <summary>The shell's `lens FILE`: every camera now sees that picture; previewing cameras show it.</summary>
 		internal static void SetLens (string path)
 		{

@@ -11,12 +11,6 @@ namespace Android.Host
 	{
 		static readonly List<Dialog> dialogs = new List<Dialog> ();
 
-		// Shim: Device.cs says Environment.TickCount64, which Android.OS.Environment makes ambiguous; drop once it says System.Environment.
-		static class Environment
-		{
-			public static long TickCount64 => System.Environment.TickCount64;
-		}
-
 		static partial void RegisterAppCommands ()
 		{
 			Command ("dialog", PressDialogButton);

@@ -84,8 +84,12 @@ namespace Android.Host
 			lock (gate)
 				events.Clear ();
 			Android.Content.SharedPreferences.Reset ();
+			Android.Hardware.Camera.Reset ();
 			snapshot = Snapshot ();
-			poolBaseline = PoolBusy ();
+			// The fewest busy threads seen over a moment: the host's own steady work, not a passing job.
+			poolBaseline = int.MaxValue;
+			for (int i = 0; i < 8; i++, Thread.Sleep (25))
+				poolBaseline = Math.Min (poolBaseline, PoolBusy ());
 		}
 
 		/// <summary>Pauses and destroys every activity, as a stopped process does, and forgets the screen stack.</summary>

@@ -20,9 +20,6 @@ namespace Android.OS
 		{
 			return new Java.IO.File (ExternalStorageDirectory, type);
 		}
-
-		// Shim: Looper.cs (namespace Android.OS) says Environment.TickCount64; drop once it says System.Environment.
-		internal static long TickCount64 => System.Environment.TickCount64;
 	}
 
 	public enum BuildVersionCodes { JellyBean = 16, Lollipop = 21 }

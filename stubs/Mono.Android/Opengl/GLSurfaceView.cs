@@ -54,7 +54,7 @@ namespace Android.Opengl
 			new Thread (Loop) { IsBackground = true, Name = "GLThread" }.Start ();
 			Device.AddBusySource (() => {
 				lock (gate)
-					return drawing || events.Count > 0 || (requested && !paused);
+					return drawing || !Gone && (events.Count > 0 || (requested && !paused));
 			});
 		}
 
@@ -89,6 +89,11 @@ namespace Android.Opengl
 			}
 		}
 
+		/// <summary>A view whose activity is destroyed gets no surface, as its window is gone.</summary>
+		bool Gone {
+			get { return Context is Android.App.Activity a && a.destroyed; }
+		}
+
 		internal override void OnSurfaceSize ()
 		{
 			lock (gate)
@@ -105,6 +110,8 @@ namespace Android.Opengl
 				bool resize = false;
 				lock (gate) {
 					while (true) {
+						if (Gone)
+							return;
 						resize = SurfaceWidth > 0 && (SurfaceWidth != width || SurfaceHeight != height);
 						if (resize)
 							break;

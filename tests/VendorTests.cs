@@ -139,4 +139,21 @@ public class VendorTests : AppHarness
 			BillingHandler.Paid = false;
 		}
 	}
+
+	[Fact]
+	public void AlreadyOwnedAnswerUnlocksAndCloses ()
+	{
+		BillingHandler.Paid = true;
+		try {
+			Boot ();
+			Run ("tap unlockAllButton", "tap unlockAllButton");
+			Global.SetUnlockAllUnlocked (false);
+			var lines = Run ("tap unlockAllButton", "tap unlockAllButton");
+			Assert.Contains ("dialog: Success | You already owned this product. [Ok]", lines);
+			Assert.Contains ("activity finished: UnlockAllActivity result=Ok", lines);
+			Assert.True (Global.GetUnlockAllUnlocked ());
+		} finally {
+			BillingHandler.Paid = false;
+		}
+	}
 }

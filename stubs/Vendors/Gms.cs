@@ -26,10 +26,6 @@ namespace Android.Gms.Ads
 	public abstract class AdListener : Java.Lang.Object
 	{
 		public virtual void OnAdClosed () { }
-		public virtual void OnAdFailedToLoad (int errorCode) { }
-		public virtual void OnAdLeftApplication () { }
-		public virtual void OnAdLoaded () { }
-		public virtual void OnAdOpened () { }
 	}
 }
 

@@ -42,10 +42,6 @@ namespace Android.App
 			get { return Device.GetSystemService (this, WindowService) as IWindowManager; }
 		}
 
-		public bool IsFinishing {
-			get { return finishing; }
-		}
-
 		/// <summary>The view set with SetContentView (the stand-in's screen root).</summary>
 		public View ContentView {
 			get { return contentView; }

@@ -36,10 +36,6 @@ namespace Android.Content
 			get { return Device.PackageName; }
 		}
 
-		public virtual Context ApplicationContext {
-			get { return Application.Context; }
-		}
-
 		public virtual Java.Lang.Object GetSystemService (string name)
 		{
 			return Device.GetSystemService (this, name);
@@ -97,10 +93,6 @@ namespace Android.Content
 		{
 			StartActivity (new Intent (this, type));
 		}
-
-		public virtual void SendBroadcast (Intent intent)
-		{
-		}
 	}
 
 	public class ContextWrapper : Context
@@ -122,11 +114,6 @@ namespace Android.Content
 
 		public virtual Context BaseContext {
 			get { return baseContext ?? this; }
-		}
-
-		internal void AttachBaseContext (Context context)
-		{
-			baseContext = context;
 		}
 	}
 

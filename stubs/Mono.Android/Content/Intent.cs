@@ -12,11 +12,8 @@ namespace Android.Content
 		public const string ActionSendto = "android.intent.action.SENDTO";
 		public const string ActionGetContent = "android.intent.action.GET_CONTENT";
 		public const string ActionChooser = "android.intent.action.CHOOSER";
-		public const string ActionMain = "android.intent.action.MAIN";
 		public const string ExtraIntent = "android.intent.extra.INTENT";
 		public const string ExtraTitle = "android.intent.extra.TITLE";
-		public const string ExtraText = "android.intent.extra.TEXT";
-		public const string ExtraStream = "android.intent.extra.STREAM";
 
 		Bundle extras;
 
@@ -62,12 +59,10 @@ namespace Android.Content
 		public Intent PutExtra (string name, int value) { Put ().PutInt (name, value); return this; }
 		public Intent PutExtra (string name, bool value) { Put ().PutBoolean (name, value); return this; }
 		public Intent PutExtra (string name, IParcelable value) { Put ().PutParcelable (name, value); return this; }
-		public Intent PutExtras (Bundle bundle) { foreach (var k in bundle.KeySet ()) Put ().values [k] = bundle.Get (k); return this; }
 
 		public string GetStringExtra (string name) { return extras?.GetString (name); }
 		public int GetIntExtra (string name, int defaultValue) { return extras == null ? defaultValue : extras.GetInt (name, defaultValue); }
 		public bool GetBooleanExtra (string name, bool defaultValue) { return extras == null ? defaultValue : extras.GetBoolean (name, defaultValue); }
-		public bool HasExtra (string name) { return extras != null && extras.ContainsKey (name); }
 
 		public Intent SetAction (string action) { Action = action; return this; }
 		public Intent SetType (string type) { Type = type; return this; }

@@ -11,8 +11,6 @@ namespace Android.Graphics
 		{
 			public bool InJustDecodeBounds { get; set; }
 			public int InSampleSize { get; set; }
-			public bool InDither { get; set; }
-			public Bitmap.Config InPreferredConfig { get; set; } = Bitmap.Config.Argb8888;
 			public int OutWidth { get; set; }
 			public int OutHeight { get; set; }
 		}

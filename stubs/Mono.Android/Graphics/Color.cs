@@ -9,21 +9,6 @@ namespace Android.Graphics
 		{
 			argb = (a & 0xff) << 24 | (r & 0xff) << 16 | (g & 0xff) << 8 | (b & 0xff);
 		}
-
-		public Color (int argb)
-		{
-			this.argb = argb;
-		}
-
-		public byte A { get { return (byte) (argb >> 24); } }
-		public byte R { get { return (byte) (argb >> 16); } }
-		public byte G { get { return (byte) (argb >> 8); } }
-		public byte B { get { return (byte) argb; } }
-
-		public int ToArgb ()
-		{
-			return argb;
-		}
 	}
 
 	/// <summary>The type of ImageView.SetColorFilter's other overload (the app passes null to it).</summary>

@@ -173,13 +173,6 @@ namespace Android.Hardware
 			flashMode = mode;
 		}
 
-		public void SetDisplayOrientation (int degrees)
-		{
-			Check ();
-			if (degrees % 90 != 0 || degrees < 0 || degrees >= 360)
-				throw new InvalidOperationException ("set display orientation failed");
-		}
-
 		public void SetPreviewTexture (SurfaceTexture surfaceTexture)
 		{
 			Check ();

@@ -155,11 +155,11 @@ namespace Android.Host
 
 		/// <summary>The top screen's activity, or null when the device's own chooser or picker is on top.</summary>
 		public static Activity Top {
-			get { lock (stack) return stack.Count == 0 ? null : stack [stack.Count - 1] as Activity; }
+			get { return Current as Activity; }
 		}
 
 		public static ExternalApp TopExternal {
-			get { lock (stack) return stack.Count == 0 ? null : stack [stack.Count - 1] as ExternalApp; }
+			get { return Current as ExternalApp; }
 		}
 
 		public static Activity[] Activities {

@@ -27,11 +27,6 @@ namespace Android.OS
 			}
 		}
 
-		public static Looper MyLooper ()
-		{
-			return MainLooper.IsCurrent ? MainLooper : null;
-		}
-
 		Looper ()
 		{
 			thread = new Thread (Loop) { IsBackground = true, Name = "main" };
@@ -168,11 +163,6 @@ namespace Android.OS
 			if (other != null)
 				foreach (var pair in other.values)
 					values [pair.Key] = pair.Value;
-		}
-
-		public ICollection<string> KeySet ()
-		{
-			return values.Keys;
 		}
 
 		public bool ContainsKey (string key)

@@ -5,7 +5,6 @@ namespace Android.Util
 {
 	public static class Log
 	{
-		public static void Debug (string tag, string msg) { Write ('D', tag, msg); }
 		public static void Info (string tag, string msg) { Write ('I', tag, msg); }
 		public static void Error (string tag, string msg) { Write ('E', tag, msg); }
 

@@ -30,7 +30,6 @@ namespace Android.Views
 
 		public class LayoutParams : Java.Lang.Object
 		{
-			public const int FillParent = -1;
 			public const int MatchParent = -1;
 			public const int WrapContent = -2;
 
@@ -77,15 +76,6 @@ namespace Android.Views
 			public int TopMargin { get; set; }
 			public int RightMargin { get; set; }
 			public int BottomMargin { get; set; }
-		}
-
-		public int ChildCount {
-			get { return children.Count; }
-		}
-
-		public View GetChildAt (int index)
-		{
-			return index >= 0 && index < children.Count ? children [index] : null;
 		}
 
 		public virtual void AddView (View child)
@@ -190,15 +180,6 @@ namespace Android.Views
 			if (childDimension == LayoutParams.MatchParent && mode == MeasureSpecMode.Exactly)
 				return MeasureSpec.MakeMeasureSpec (size, MeasureSpecMode.Exactly);
 			return MeasureSpec.MakeMeasureSpec (size, MeasureSpecMode.AtMost);
-		}
-
-		protected void MeasureChildWithMargins (View child, int parentWidthMeasureSpec, int widthUsed, int parentHeightMeasureSpec, int heightUsed)
-		{
-			var lp = child.LayoutParameters;
-			var m = lp as MarginLayoutParams;
-			child.Measure (
-				GetChildMeasureSpec (parentWidthMeasureSpec, (m?.LeftMargin ?? 0) + (m?.RightMargin ?? 0) + widthUsed, lp.Width),
-				GetChildMeasureSpec (parentHeightMeasureSpec, (m?.TopMargin ?? 0) + (m?.BottomMargin ?? 0) + heightUsed, lp.Height));
 		}
 
 		internal IEnumerable<View> Children {

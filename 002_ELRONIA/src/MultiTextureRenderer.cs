@@ -542,28 +542,15 @@ namespace ELRONIA
 		{
 			ByteBuffer buffer = ByteBuffer.AllocateDirect (PictureSize * PictureSize * 4).Order (ByteOrder.NativeOrder ());
 			GLES20.GlReadPixels (0, 0, PictureSize, PictureSize, GLES20.GlRgba, GLES20.GlUnsignedByte, buffer);
-			byte[] rgba = new byte[PictureSize * PictureSize * 4];
-			buffer.Get (rgba);
+			Bitmap rows = Bitmap.CreateBitmap (PictureSize, PictureSize, Bitmap.Config.Argb8888);
+			rows.CopyPixelsFromBuffer (buffer);
 
-			// glReadPixels gives the rows bottom-up. A 24-bit BMP keeps its rows bottom-up too, so
-			// the rows are copied in the order read and the decoder turns the picture upright.
-			int stride = PictureSize * 3, size = 54 + stride * PictureSize;
-			byte[] bmp = new byte[size];
-			bmp[0] = (byte)'B';
-			bmp[1] = (byte)'M';
-			BitConverter.GetBytes (size).CopyTo (bmp, 2);
-			BitConverter.GetBytes (54).CopyTo (bmp, 10);
-			BitConverter.GetBytes (40).CopyTo (bmp, 14);
-			BitConverter.GetBytes (PictureSize).CopyTo (bmp, 18);
-			BitConverter.GetBytes (PictureSize).CopyTo (bmp, 22);
-			BitConverter.GetBytes ((short)1).CopyTo (bmp, 26);
-			BitConverter.GetBytes ((short)24).CopyTo (bmp, 28);
-			for (int i = 0, o = 54; i < rgba.Length; i += 4, o += 3) {
-				bmp[o] = rgba[i + 2];
-				bmp[o + 1] = rgba[i + 1];
-				bmp[o + 2] = rgba[i];
-			}
-			return BitmapFactory.DecodeByteArray (bmp, 0, bmp.Length);
+			// glReadPixels gives the rows bottom-up; turn them upright.
+			Matrix flip = new Matrix ();
+			flip.SetScale (1, -1);
+			Bitmap picture = Bitmap.CreateBitmap (rows, 0, 0, PictureSize, PictureSize, flip, false);
+			rows.Recycle ();
+			return picture;
 		}
 
 		#endregion

@@ -27,18 +27,6 @@ namespace Android.Graphics
 			}
 		}
 
-		/// <summary>Stand-in member: a mutable Bitmap over the given pixels (converted to Rgba8888 premultiplied when they are not that or opaque).</summary>
-		public static Bitmap FromNative (SKBitmap bitmap)
-		{
-			if (bitmap.ColorType != SKColorType.Rgba8888 || bitmap.AlphaType == SKAlphaType.Unpremul) {
-				var copy = NewNative (bitmap.Width, bitmap.Height);
-				using (var canvas = new SKCanvas (copy))
-					canvas.DrawBitmap (bitmap, 0, 0, new SKSamplingOptions (SKFilterMode.Nearest), null);
-				bitmap = copy;
-			}
-			return new Bitmap (bitmap, true);
-		}
-
 		/// <summary>An immutable Bitmap over decoded Rgba8888 premultiplied pixels, as BitmapFactory gives.</summary>
 		internal static Bitmap Decoded (SKBitmap bitmap)
 		{
@@ -57,12 +45,23 @@ namespace Android.Graphics
 		public int Width { get { return width; } }
 		public int Height { get { return height; } }
 		public bool IsMutable { get; private set; }
-		public bool IsRecycled { get { return native == null; } }
-
 		public void Recycle ()
 		{
 			native?.Dispose ();
 			native = null;
+		}
+
+		/// <summary>Copies the buffer's bytes from its position, row by row, into the pixels (RGBA, as Android's ARGB_8888 keeps them).</summary>
+		public void CopyPixelsFromBuffer (Java.Nio.Buffer src)
+		{
+			int bytes = Native.ByteCount;
+			if (src.Remaining () * src.elementSize < bytes)
+				throw new ArgumentException ("Buffer not large enough for pixels");
+			unsafe {
+				new Span<byte> ((void*) src.Address, bytes).CopyTo (new Span<byte> ((void*) native.GetPixels (), bytes));
+			}
+			native.NotifyPixelsChanged ();
+			src.Position (src.Position () + bytes / src.elementSize);
 		}
 
 		/// <summary>The colour at x, y as a non-premultiplied ARGB int.</summary>

@@ -108,7 +108,7 @@ namespace Android.Host
 		/// <summary>Reports the top screen's visible views, one a line, and writes each GL surface's last frame.</summary>
 		static void Screen ()
 		{
-			var gl = new List<View> ();
+			var gl = new List<Android.Opengl.GLSurfaceView> ();
 			Looper.MainLooper.Run (() => {
 				var external = TopExternal;
 				if (external != null) {
@@ -118,15 +118,13 @@ namespace Android.Host
 				Report ("screen: " + Top?.GetType ().Name);
 				foreach (var v in VisibleViews ()) {
 					Report (Describe (v));
-					for (var t = v.GetType (); t != null; t = t.BaseType)
-						if (t.FullName == "Android.Opengl.GLSurfaceView")
-							gl.Add (v);
+					if (v is Android.Opengl.GLSurfaceView surface)
+						gl.Add (surface);
 				}
 			});
 			foreach (var v in gl) {
 				var path = Path.Combine (Dir ("screens").Path, "screen-" + ++screenCount + ".png");
-				var write = v.GetType ().GetMethod ("WriteLastFrame", new [] { typeof (string) });
-				Report ("frame: " + (write?.Invoke (v, new object [] { path }) as string ?? "none"));
+				Report ("frame: " + (v.WriteLastFrame (path) ?? "none"));
 			}
 		}
 

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Android.Host;
+using SkiaSharp;
 using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
@@ -30,6 +31,20 @@ public abstract class AppHarness : IDisposable
 			lines.AddRange (Device.Execute (c));
 		Assert.DoesNotContain (lines, l => l.StartsWith ("crash:") || l.StartsWith ("error:"));
 		return lines;
+	}
+
+	/// <summary>Writes a width × height PNG drawn by draw under the device's folder and returns its path.</summary>
+	protected string WritePicture (string name, int width, int height, Action<SKCanvas> draw)
+	{
+		Directory.CreateDirectory (Root);
+		var path = Path.Combine (Root, name);
+		using (var bitmap = new SKBitmap (width, height)) {
+			using (var canvas = new SKCanvas (bitmap))
+				draw (canvas);
+			using (var file = File.Create (path))
+				bitmap.Encode (file, SKEncodedImageFormat.Png, 100);
+		}
+		return path;
 	}
 
 	public virtual void Dispose ()

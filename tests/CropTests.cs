@@ -53,16 +53,11 @@ public class CropTests : AppHarness
 	/// <summary>A width × height picture: red left third, middle third in the given colour, blue right third.</summary>
 	string Picture (string name, int width, int height, SKColor middle)
 	{
-		var path = System.IO.Path.Combine (Root, name);
-		Directory.CreateDirectory (Root);
-		using (var b = new SKBitmap (width, height)) {
-			for (int x = 0; x < width; x++)
-				for (int y = 0; y < height; y++)
-					b.SetPixel (x, y, x < width / 3 ? SKColors.Red : x < width * 2 / 3 ? middle : SKColors.Blue);
-			using (var f = File.Create (path))
-				b.Encode (f, SKEncodedImageFormat.Png, 100);
-		}
-		return path;
+		return WritePicture (name, width, height, canvas => {
+			canvas.Clear (SKColors.Blue);
+			canvas.DrawRect (new SKRect (0, 0, width / 3, height), new SKPaint { Color = SKColors.Red });
+			canvas.DrawRect (new SKRect (width / 3, 0, width * 2 / 3, height), new SKPaint { Color = middle });
+		});
 	}
 
 	/// <summary>The colour in the middle of the GL surface's frame that `screen` writes.</summary>

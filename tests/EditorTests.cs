@@ -16,19 +16,13 @@ public class EditorTests : AppHarness
 	/// <summary>An 800 by 800 picture: red top-left, green top-right, blue bottom half (or all one colour).</summary>
 	string Picture (string name, SKColor? all = null)
 	{
-		var bitmap = new SKBitmap (800, 800);
-		using (var canvas = new SKCanvas (bitmap)) {
+		return WritePicture (name + ".png", 800, 800, canvas => {
 			canvas.Clear (all ?? SKColors.Blue);
 			if (all == null) {
 				canvas.DrawRect (new SKRect (0, 0, 400, 400), new SKPaint { Color = SKColors.Red });
 				canvas.DrawRect (new SKRect (400, 0, 800, 400), new SKPaint { Color = SKColors.Lime });
 			}
-		}
-		Directory.CreateDirectory (Root);
-		var path = Path.Combine (Root, name + ".png");
-		using (var data = bitmap.Encode (SKEncodedImageFormat.Png, 100))
-			File.WriteAllBytes (path, data.ToArray ());
-		return path;
+		});
 	}
 
 	void OpenEditor (string lens)

@@ -91,12 +91,7 @@ public class VendorTests : AppHarness
 	[Fact]
 	public void InterstitialCloseAndAdClosedOpenTheShareChooser ()
 	{
-		var lens = Path.Combine (Root, "lens.jpg");
-		Directory.CreateDirectory (Root);
-		using (var bitmap = new SKBitmap (800, 600)) {
-			bitmap.Erase (new SKColor (200, 120, 40));
-			File.WriteAllBytes (lens, bitmap.Encode (SKEncodedImageFormat.Jpeg, 90).ToArray ());
-		}
+		var lens = WritePicture ("lens.png", 800, 600, canvas => canvas.Clear (new SKColor (200, 120, 40)));
 		Boot ();
 		Assert.Contains (Run ("lens " + lens, "tap openCameraButton"), l => l.StartsWith ("banner shown at 0,"));
 		Run ("tap cameraButton");

@@ -50,12 +50,7 @@ public class ViewsTests : AppHarness
 	public void BarsOpenBetweenTheSquarePictureAndTheBottomNav ()
 	{
 		Boot ();
-		var photo = Path.Combine (Root, "lens.png");
-		using (var bitmap = new SKBitmap (800, 600)) {
-			bitmap.Erase (SKColors.Orange);
-			using (var file = File.Create (photo))
-				bitmap.Encode (file, SKEncodedImageFormat.Png, 100);
-		}
+		var photo = WritePicture ("lens.png", 800, 600, canvas => canvas.Clear (SKColors.Orange));
 		var screen = Run ("lens " + photo, "tap openCameraButton", "tap cameraButton", "screen");
 		var picture = Bounds (screen, "MultiTextureSurfaceView");
 		var bar = Bounds (screen, "FiltersTextFramesBarView");

@@ -32,6 +32,14 @@ public class ViewsTests : AppHarness
 				Assert.Empty (mirror);
 			}
 		}
+		// Bubbles first shown after the editor's layout pass sit against their buttons, above and below.
+		var screen = Run ("tap openCameraButton", "tap overlayButton", "screen");
+		var text = screen.Where (l => l.Contains ("textView TextView")).ToDictionary (l => Regex.Match (l, "text=\"([^\"]*)\"").Groups [1].Value, l => Bounds (new List<string> { l }, "textView"));
+		var camera = Bounds (screen, "cameraButton");
+		var album = Bounds (screen, "albumButton");
+		Assert.Equal (camera.y, text ["TAKE 2 PHOTOS"].y + text ["TAKE 2 PHOTOS"].h);
+		Assert.Equal (album.y + album.h, text ["ALBUM"].y);
+		Run ("back");
 		// The counts are read back from the preferences file, as after a restart.
 		Device.Shutdown ();
 		Boot (false);

@@ -1,8 +1,9 @@
 /*
  * Tooltip bubble that places itself just above or just below an anchor view by setting its margins
  * in a RelativeLayout parent. The caller picks a side with SetAbove or SetBelow, which also shows
- * the matching arrow image. Placement is recomputed whenever Visibility is assigned and once on
- * the first global layout, when measured sizes are known.
+ * the matching arrow image and hides the other. Placement is recomputed when a side is picked,
+ * whenever Visibility is assigned and once on the first global layout; the bubble measures itself
+ * first, so one that was Gone at the last layout pass is placed by its real height.
  */
 using Android.App;
 using Android.Content;
@@ -65,31 +66,35 @@ namespace ELRONIA
         }
 
         /// <summary>
-        /// Does nothing unless the parent gives RelativeLayout parameters. Window coordinates are
-        /// used directly as margins. For an above anchor at y 400, a bubble 120 high and an arrow
+        /// Does nothing unless the parent gives RelativeLayout parameters. Window coordinates, less the
+        /// parent's, are used as margins. For an above anchor at y 400, a bubble 120 high and an arrow
         /// 20 high: TopMargin = 400 - 120 + 20 = 300, so the arrow overlaps the anchor's edge. For
         /// a below anchor at y 400 and 80 high: 400 + 80 - 20 = 460. With no anchor, myCoord stays
         /// {0,0}, so LeftMargin becomes 0 and TopMargin is left unchanged.
         /// </summary>
         public void UpdateLayout() {
             int[] myCoord = new int[2];
+            int[] parentCoord = new int[2];
 
             RelativeLayout.LayoutParams layoutParams = LayoutParameters as RelativeLayout.LayoutParams;
             if (layoutParams == null) return;
+            Measure(MeasureSpec.MakeMeasureSpec(layoutParams.Width, MeasureSpecMode.Exactly), MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified));
            
-			// If both anchors are set, the above anchor wins.
+			// At most one anchor is set: SetAbove and SetBelow each clear the other.
 			if( _above != null)
 			{
 				_above.GetLocationInWindow(myCoord);
-				layoutParams.TopMargin = myCoord[1] - MeasuredHeight + _visibleArrow.MeasuredHeight;
+				((View)Parent).GetLocationInWindow(parentCoord);
+				layoutParams.TopMargin = myCoord[1] - parentCoord[1] - MeasuredHeight + _visibleArrow.MeasuredHeight;
 				
 			}else if( _below != null )
 			{
 				_below.GetLocationInWindow(myCoord);
-				layoutParams.TopMargin = myCoord[1] + _below.MeasuredHeight - _visibleArrow.MeasuredHeight;
+				((View)Parent).GetLocationInWindow(parentCoord);
+				layoutParams.TopMargin = myCoord[1] - parentCoord[1] + _below.MeasuredHeight - _visibleArrow.MeasuredHeight;
 			}
 
-            layoutParams.LeftMargin = myCoord[0];
+            layoutParams.LeftMargin = myCoord[0] - parentCoord[0];
 
             // Assigning the parameters back makes the new margins take effect.
             LayoutParameters = layoutParams;
@@ -103,21 +108,22 @@ namespace ELRONIA
             ViewTreeObserver.RemoveGlobalOnLayoutListener(this);
         }
 
-        /// <summary>
-        /// Unlike SetBelow, this does not call UpdateLayout, so the new position waits for the next
-        /// Visibility assignment or global layout.
-        /// </summary>
         public void SetAbove( View view )
         {
+            FindViewById<ImageView>(Resource.Id.textViewArrowUp).Visibility = ViewStates.Gone;
             _visibleArrow = FindViewById<ImageView>(Resource.Id.textViewArrowDown);
             _visibleArrow.Visibility = ViewStates.Visible;
+            _below = null;
             _above = view;
+            UpdateLayout();
         }
 
         public void SetBelow( View view )
         {
+            FindViewById<ImageView>(Resource.Id.textViewArrowDown).Visibility = ViewStates.Gone;
             _visibleArrow = FindViewById<ImageView>(Resource.Id.textViewArrowUp);
             _visibleArrow.Visibility = ViewStates.Visible;
+            _above = null;
             _below = view;
             UpdateLayout();
         }

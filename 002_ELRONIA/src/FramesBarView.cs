@@ -34,12 +34,14 @@ namespace ELRONIA
 		public FramesBarView(Context context, IAttributeSet attrs)
 			: base(context, attrs)
 		{
+			_mainNornelioActivity = context as MainNornelioActivity;
 			Initialize();
 		}
 
 		public FramesBarView(Context context, IAttributeSet attrs, int defStyle)
 			: base(context, attrs, defStyle)
 		{
+			_mainNornelioActivity = context as MainNornelioActivity;
 			Initialize();
 		}
 

@@ -747,7 +747,7 @@ void main() {
 
         public static ByteBuffer BuildByteBuffer(byte[] array)
         {
-            ByteBuffer buffer = ByteBuffer.AllocateDirect(array.Length * 2).Order(ByteOrder.NativeOrder());
+            ByteBuffer buffer = ByteBuffer.AllocateDirect(array.Length).Order(ByteOrder.NativeOrder());
             buffer.Put(array).Position(0);
             return buffer;
         }
@@ -1114,8 +1114,8 @@ void main()
         {
             BasicGLTextureHandle handle = new BasicGLTextureHandle();
             handle.a_Position = GLES20.GlGetAttribLocation(program, "a_Position");
-            handle.a_TexCoordinate = GLES20.GlGetAttribLocation(program, "a_TexCoordinate");
-            handle.u_Texture = GLES20.GlGetUniformLocation(program, "u_Texture");
+            handle.a_TexCoordinate = GLES20.GlGetAttribLocation(program, "a_TexCoordinate1");
+            handle.u_Texture = GLES20.GlGetUniformLocation(program, "u_TexCoordinate1");
 
             GLES20.GlEnableVertexAttribArray(handle.a_Position);
             GLES20.GlEnableVertexAttribArray(handle.a_TexCoordinate);

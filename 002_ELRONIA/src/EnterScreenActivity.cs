@@ -138,6 +138,8 @@ namespace ELRONIA
 
 	    private void ShowTipView(ILocationContext context, bool animated)
 	    {
+	        // A tip already shown is dismissed first, as the field can hold one tip only.
+	        HideTipView(false);
 	        // Keeps the new tip in xoneTip so that HideTipView can dismiss it later.
 	        xoneTip = new XoneTip(this, context, XoneTipStyle.NewBuilder().Build());
 	        xoneTip.Show( animated );

@@ -268,6 +268,7 @@ namespace ELRONIA
 
 				styleBuilder.SetOffset(topNavHeight);
 
+				HideTipView(false);
 				this.xoneTip = new XoneTip(this, context, styleBuilder.Build());
 				this.xoneTip.Show(animated);
 
@@ -718,8 +719,12 @@ namespace ELRONIA
 
 					BufferedStream inputStream = new BufferedStream(ContentResolver.OpenInputStream(data.Data));
 					Java.IO.FileOutputStream outputStream = new Java.IO.FileOutputStream (_tempFile);
-					CopyStream (inputStream, outputStream);
-					outputStream.Close ();
+					try {
+						CopyStream (inputStream, outputStream);
+					} finally {
+						outputStream.Close ();
+						inputStream.Close ();
+					}
 
 					Intent intent = new Intent(this, typeof(CropImage));
 					intent.PutExtra ("image-path", _tempFile.Path);
@@ -1502,7 +1507,7 @@ namespace ELRONIA
 			}
 			catch (Exception e)
 			{
-				Toast.MakeText(this, "Error: " + e.Message, ToastLength.Short);
+				Toast.MakeText(this, "Error: " + e.Message, ToastLength.Short).Show();
 			}
 		}
 
@@ -1536,6 +1541,7 @@ namespace ELRONIA
 				}
 			} catch( Exception e1 ) {
 				Console.WriteLine( e1.Message );
+				RunOnUiThread (() => Toast.MakeText (this, "Error: " + e1.Message, ToastLength.Short).Show ());
 			} finally {
 				if(outputStream != null) {
 					outputStream.Close();

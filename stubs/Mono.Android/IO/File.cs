@@ -60,7 +60,12 @@ namespace Java.IO
 		{
 			if (Directory.Exists (path))
 				return false;
-			Directory.CreateDirectory (path);
+			try {
+				Directory.CreateDirectory (path);
+			} catch (System.IO.IOException) {
+				// As Java's, it answers false where a file stands in the way.
+				return false;
+			}
 			return true;
 		}
 

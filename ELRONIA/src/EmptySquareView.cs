@@ -46,10 +46,10 @@ namespace ELRONIA
         {
             base.OnMeasure(widthMeasureSpec, heightMeasureSpec);
 
-            int a = MeasureSpec.GetSize(widthMeasureSpec);
-            int b = MeasureSpec.GetSize(heightMeasureSpec);
+            int width = MeasureSpec.GetSize(widthMeasureSpec);
+            int height = MeasureSpec.GetSize(heightMeasureSpec);
 
-            _size = Math.Min(a, b);
+            _size = Math.Min(width, height);
 
             SetMeasuredDimension(_size, _size);
         }

@@ -180,7 +180,7 @@ namespace ELRONIA
 	        ShowTipView(context, true);
 	    }
 
-	    void IXoneListener.OnExitedXoneLocation(ILocationContext  p0)
+	    void IXoneListener.OnExitedXoneLocation(ILocationContext context)
 	    {
 	        HideTipView(true);
 	    }

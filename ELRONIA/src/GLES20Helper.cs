@@ -347,7 +347,7 @@ namespace ELRONIA
             return progHandle;
         }
 
-        public static int GetMirrorOtherTextureProgramHandle()
+        public static int GetMirrorConcertinaTextureProgramHandle()
         {
             int vertexShader;
             int fragmentShader;
@@ -446,7 +446,7 @@ namespace ELRONIA
             return progHandle;
         }
 
-        public static int GetMirrorOtherOtherTextureProgramHandle()
+        public static int GetMirrorCornerQuadTextureProgramHandle()
         {
             int vertexShader;
             int fragmentShader;

@@ -276,8 +276,8 @@ namespace ELRONIA
 
 			_mirrorPrograms[(int)MirrorType.Horizontal] = GLES20Helper.GetMirrorHorizontalTextureProgramHandle ();
 			_mirrorPrograms[(int)MirrorType.Vertical] = GLES20Helper.GetMirrorVerticalTextureProgramHandle ();
-			_mirrorPrograms[(int)MirrorType.Concertina] = GLES20Helper.GetMirrorOtherTextureProgramHandle ();
-			_mirrorPrograms[(int)MirrorType.CornerQuad] = GLES20Helper.GetMirrorOtherOtherTextureProgramHandle ();
+			_mirrorPrograms[(int)MirrorType.Concertina] = GLES20Helper.GetMirrorConcertinaTextureProgramHandle ();
+			_mirrorPrograms[(int)MirrorType.CornerQuad] = GLES20Helper.GetMirrorCornerQuadTextureProgramHandle ();
 			for (int i = 0; i < _mirrorPrograms.Length; i++)
 				_mirrorHandles[i] = GLES20Helper.BuildMirrorTextureHandle (_mirrorPrograms[i]);
 

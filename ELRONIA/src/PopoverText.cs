@@ -69,11 +69,11 @@ namespace ELRONIA
         /// Does nothing unless the parent gives RelativeLayout parameters. Window coordinates, less the
         /// parent's, are used as margins. For an above anchor at y 400, a bubble 120 high and an arrow
         /// 20 high: TopMargin = 400 - 120 + 20 = 300, so the arrow overlaps the anchor's edge. For
-        /// a below anchor at y 400 and 80 high: 400 + 80 - 20 = 460. With no anchor, myCoord stays
+        /// a below anchor at y 400 and 80 high: 400 + 80 - 20 = 460. With no anchor, anchorCoord stays
         /// {0,0}, so LeftMargin becomes 0 and TopMargin is left unchanged.
         /// </summary>
         public void UpdateLayout() {
-            int[] myCoord = new int[2];
+            int[] anchorCoord = new int[2];
             int[] parentCoord = new int[2];
 
             RelativeLayout.LayoutParams layoutParams = LayoutParameters as RelativeLayout.LayoutParams;
@@ -83,18 +83,18 @@ namespace ELRONIA
 			// At most one anchor is set: SetAbove and SetBelow each clear the other.
 			if( _above != null)
 			{
-				_above.GetLocationInWindow(myCoord);
+				_above.GetLocationInWindow(anchorCoord);
 				((View)Parent).GetLocationInWindow(parentCoord);
-				layoutParams.TopMargin = myCoord[1] - parentCoord[1] - MeasuredHeight + _visibleArrow.MeasuredHeight;
+				layoutParams.TopMargin = anchorCoord[1] - parentCoord[1] - MeasuredHeight + _visibleArrow.MeasuredHeight;
 				
 			}else if( _below != null )
 			{
-				_below.GetLocationInWindow(myCoord);
+				_below.GetLocationInWindow(anchorCoord);
 				((View)Parent).GetLocationInWindow(parentCoord);
-				layoutParams.TopMargin = myCoord[1] - parentCoord[1] + _below.MeasuredHeight - _visibleArrow.MeasuredHeight;
+				layoutParams.TopMargin = anchorCoord[1] - parentCoord[1] + _below.MeasuredHeight - _visibleArrow.MeasuredHeight;
 			}
 
-            layoutParams.LeftMargin = myCoord[0] - parentCoord[0];
+            layoutParams.LeftMargin = anchorCoord[0] - parentCoord[0];
 
             // Assigning the parameters back makes the new margins take effect.
             LayoutParameters = layoutParams;

@@ -168,7 +168,7 @@ namespace ELRONIA
 
 			_mainLayout = FindViewById<RelativeLayout> (Resource.Id.mainLayout);
 
-			ThreadPool.QueueUserWorkItem (param0 => {
+			ThreadPool.QueueUserWorkItem (state => {
 				Thread.Sleep(200);
 				RunOnUiThread(() => {
 					_surfaceView = new MultiTextureSurfaceView(this);
@@ -358,7 +358,7 @@ namespace ELRONIA
 				AdToAppXamarinWrapper.ShowBanner (this, _bannerX, _bannerY);
 			}
 
-			if ((int)Build.VERSION.SdkInt >= 16) {
+			if (Build.VERSION.SdkInt >= BuildVersionCodes.JellyBean) {
 				_mainLayout.ViewTreeObserver.RemoveOnGlobalLayoutListener (this);
 			} else {
 				_mainLayout.ViewTreeObserver.RemoveGlobalOnLayoutListener (this);
@@ -830,10 +830,6 @@ namespace ELRONIA
 			if (mirrorButton.Toggled) {
 				mirrorButton.Toggled = false;
 			}
-
-			RelativeLayout overlayButtonLayout = FindViewById<RelativeLayout> (Resource.Id.mainLayout);
-
-			NornelioImageButton takePhotoButton = FindViewById (Resource.Id.cameraButton) as NornelioImageButton;
 
 			if (overlayButton.Toggled) {
 				overlayButton.Toggled = false;

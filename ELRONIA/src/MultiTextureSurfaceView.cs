@@ -112,8 +112,6 @@ namespace ELRONIA
 
 		public Bitmap Capture()
 		{
-			DateTime now = DateTime.Now;
-
 			return null;
 		}
 

@@ -1,5 +1,5 @@
-// Crop library jobs: the album crop step in the editor (12), the CropImage screen (25), Util (26) and
-// MonitoredActivity's lifecycle listeners (27), called through the binding as the app calls them.
+// The crop library: the album crop step in the editor, the CropImage screen, Util and
+// MonitoredActivity's lifecycle listeners, called through the binding as the app calls them.
 using System;
 using System.Collections.Generic;
 using System.IO;

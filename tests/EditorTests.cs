@@ -1,4 +1,4 @@
-// Editor screen jobs on the GL surface (10, 11, 13-20): what the screen's frame and the saved
+// The editor screen on the GL surface: what the screen's frame and the saved
 // picture show, for lens pictures made here.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Launcher screen jobs (2-6), the unlock screen without a target (24) and Global.DisplayAlert (29).
+// The launcher screen, the unlock screen without a target and Global.DisplayAlert.
 using System.Linq;
 using Android.Content;
 using Android.Host;

@@ -1,5 +1,5 @@
-// Jobs that run through the vendor stand-ins and the backend replacement: push registration (1, 8, 9),
-// location tips (7), billing (22, 23, and paid from test code), ads (28) and analytics (29).
+// What runs through the vendor stand-ins and the backend replacement: push registration,
+// location tips, billing (also paid from test code), ads and analytics.
 using System;
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Job 21 (tutorial popovers and their counts) and the editor's layout that the bars rely on.
+// The tutorial popovers and their counts, and the editor's layout that the bars rely on.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
